@@ -16,25 +16,21 @@ namespace Torritix.DordeTor.Client.NotificationDatabaseUpgrade.Notification.Enti
 
         /// <summary>
         /// Notification Type - Alert, FYI, Error etc
-
         /// </summary>
         public virtual string NotificationType { get; set; }
 
         /// <summary>
         /// Notifcation Source
-
         /// </summary>
         public virtual string Name { get; set; }
 
         /// <summary>
         /// NotificationTypeId - A GUID identifier to specify the message
-
         /// </summary>
         public virtual string NotificationTypeId { get; set; }
 
         /// <summary>
         /// Indicates whether the notification is clicked by the user.
-
         /// </summary>
         public virtual bool IsClicked { get; set; }
 
@@ -70,7 +66,6 @@ namespace Torritix.DordeTor.Client.NotificationDatabaseUpgrade.Notification.Enti
 
         /// <summary>
         /// An identifier to track the sent notification in DordeTor service.
-
         /// </summary>
         public virtual string SessionId { get; set; }
 
@@ -86,7 +81,6 @@ namespace Torritix.DordeTor.Client.NotificationDatabaseUpgrade.Notification.Enti
 
         /// <summary>
         /// ButtonId of the notification.
-
         /// </summary>
         public virtual string ButtonId { get; set; }
 
@@ -102,7 +96,6 @@ namespace Torritix.DordeTor.Client.NotificationDatabaseUpgrade.Notification.Enti
 
          /// <summary>
         /// ReminderButtonId of the notification.
-
         /// </summary>
         public virtual string ReminderButtonId { get; set; }
 
